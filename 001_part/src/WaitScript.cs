@@ -1,0 +1,25 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class WaitScript : MonoBehaviour
+{
+    public WaitScript() { }
+
+    public virtual void Start()
+    {
+        this.StartCoroutine(MyWaitFunction(5f));
+        Application.LoadLevel(1);
+    }
+
+    public virtual void Update() { }
+
+    public virtual IEnumerator MyWaitFunction(float delay)
+    {
+        // Yields once per frame until scaled Time.time reaches start plus delay, so a timeScale of
+        // zero stalls it.
+        float timer = Time.time + delay;
+        while (Time.time < timer)
+            yield return null;
+    }
+}

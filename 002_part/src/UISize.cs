@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class UISize : MonoBehaviour {
+	public GameObject backButton;
+	public GameObject buttonBackground;
+	public GameObject HUD;
+	public GameObject messageScreen;
+ 	public Camera renderCamera;
+
+	public float originalScreen;
+	double theRatio;
+	double x;
+	double y;
+	double marginFactor;
+
+	// Use this for initialization
+	void Start () {
+		//this is the ratio between the original screen pixel size 
+		//and the current screen pixel size.
+		float ratio = Screen.width / originalScreen;
+	
+
+		// Each panel is pinned to a screen region with zero offset, using the render camera for
+		// placement.
+		backButton.transform.ScreenPlacement(ScreenPosition.UpperLeft,new Vector2(0,0), renderCamera);
+		buttonBackground.transform.ScreenPlacement(ScreenPosition.LowerRight,new Vector2(0,0), renderCamera);
+		HUD.transform.ScreenPlacement(ScreenPosition.UpperRight, new Vector2(0,0), renderCamera);
+		messageScreen.transform.ScreenPlacement(ScreenPosition.Middle, new Vector2(0,0), renderCamera);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	Vector2 pixelSize(GameObject target){
+		Vector3 temp = renderCamera.WorldToScreenPoint (target.transform.position);
+		// Returns screen x with camera depth (z), not screen y.
+		return new Vector2 (temp.x, temp.z);
+	}
+}
