@@ -64,7 +64,7 @@ void Frame()
 	if (Application.isLoadingLevel)
 		Load(Application.loadedLevelName != null ? Array.IndexOf(levels, Application.loadedLevelName) : Application.loadedLevel);
 	message shownBy = Engine.objects.Select(o => o.GetComponent<message>()).FirstOrDefault(m => m != null);
-	string text = shownBy != null && shownBy.renderer.enabled ? shownBy.GetComponentInChildren<TextMesh>().text.Replace("\n", " ").Trim() : "";
+	string text = shownBy != null && shownBy.renderer.enabled ? shownBy.gameObject.GetComponentInChildren<TextMesh>().text.Replace("\n", " ").Trim() : "";
 	if (text != shownMessage && text != "")
 		Console.WriteLine("Message: " + text);
 	shownMessage = text;

@@ -28,7 +28,7 @@ namespace UnityEngine
 	/// <summary>A fixed orthographic view: pixelsPerUnit pixels a world unit, centred on the camera.</summary>
 	public class Camera : Behaviour
 	{
-		public float pixelsPerUnit = 10;
+		private const float pixelsPerUnit = 10;
 
 		public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3(
 			(p.x - transform.position.x) * pixelsPerUnit + Screen.width / 2f,
