@@ -39,7 +39,7 @@ public class BotTests : SceneTest
 		Assert.Equal("container - inactive", Label());
 		Press("Activate Tool");
 		Assert.True(status.dumpingActive);
-		Label();
+		Frames(1);
 		Press("Deactivate Tool");
 		Assert.False(status.dumpingActive);
 		Assert.True(status.miningActive);
