@@ -4,10 +4,12 @@ using Xunit;
 public class LevelTests : SceneTest
 {
 	[Fact]
-	public void IntroAsksForTheSplashLevelWhenItStarts()
+	public void IntroAsksForTheSplashLevelAfterItsFiveSecondWait()
 	{
 		Make("intro").AddComponent<WaitScript>();
-		Frames(1);
+		Frames(48);
+		Assert.False(Application.isLoadingLevel);
+		Frames(4);
 		Assert.True(Application.isLoadingLevel);
 		Assert.Equal(1, Application.loadedLevel);
 	}

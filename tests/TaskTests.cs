@@ -40,12 +40,13 @@ public class TaskTests : SceneTest
 	[Fact]
 	public void SecondTaskStartsTheNextOnlyOnceEveryCubeBeneathItIsCollected()
 	{
-		GameObject player = Player(), board = MessageBoard(), next = Make("next", active: false), task = Make("task");
+		GameObject player = Player(), next = Make("next", active: false), task = Make("task"), board = MessageBoard();
 		SecondTask second = task.AddComponent<SecondTask>();
 		second.nextTask = next;
 		second.message = board;
 		GameObject cube1 = Make("cube1", "Collectable", task), cube2 = Make("cube2", "Collectable", task);
 		Frames(1);
+		Assert.Equal("Collect all the cubes", Shown(board));
 		Touch(player, cube1);
 		Frames(3);
 		Assert.False(next.activeSelf);
@@ -215,6 +216,7 @@ public class TaskTests : SceneTest
 		Assert.True(game.secondaryCamera.enabled);
 		Assert.True(game.ambient.GetComponent<AudioListener>().enabled);
 		Assert.False(player.activeSelf);
+		Assert.False(game.miningZone.activeSelf || game.dumpingZone.activeSelf);
 	}
 
 	[Fact]
@@ -234,5 +236,7 @@ public class TaskTests : SceneTest
 		Assert.True(player.activeSelf);
 		Assert.False(game.retryButton.renderer.enabled);
 		Assert.Equal("Mine and dump to score.\nCubes give power", Shown(game.message));
+		Frames(1);
+		Assert.True(game.miningZone.activeSelf && game.dumpingZone.activeSelf);
 	}
 }

@@ -6,9 +6,9 @@ public class WaitScript : MonoBehaviour
 {
     public WaitScript() { }
 
-    public virtual void Start()
+    public virtual IEnumerator Start()
     {
-        this.StartCoroutine(MyWaitFunction(5f));
+        yield return this.StartCoroutine(MyWaitFunction(5f));
         Application.LoadLevel(1);
     }
 

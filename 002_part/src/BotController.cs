@@ -138,6 +138,9 @@ public class BotController : MonoBehaviour {
 	}
 
 	void OnGUI() {
+		if(selectedTool == null) {
+			return;
+		}
 		string guiLabelText;
 		guiLabelText = selectedTool.name;
 		if(toolActioned) {

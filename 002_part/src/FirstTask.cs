@@ -26,8 +26,7 @@ public class FirstTask : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Sent on the first Update, not in Start, so the message's own Start has already run and
-		// cannot hide this text again.
+		// Sent on the first Update, not in Start, so the message's own Awake has already run.
 		if (!messageInit) {
 			message.GetComponent<message> ().sendMessage ("Let's start simple.\nGo collect the cube!");
 			messageInit = true;

@@ -8,9 +8,10 @@ public class message : MonoBehaviour {
 	private float timer;
 
 	/// <summary>
-	/// Starts hidden with the timer at zero, so nothing shows until sendMessage.
+	/// Starts hidden with the timer at zero, so nothing shows until sendMessage. Awake runs before
+	/// any task's Start can send the first message.
 	/// </summary>
-	void Start () {
+	void Awake () {
 		timer = 0;
 		textMesh = gameObject.GetComponentInChildren<TextMesh> ();
 		textMesh.renderer.enabled = false;

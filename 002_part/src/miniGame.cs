@@ -90,12 +90,13 @@ public class miniGame : MonoBehaviour {
 			ambient.GetComponent<AudioListener>().enabled =true;
 			secondaryCamera.enabled = true;
 		}
-		// A zone turns itself off after sinking. It is moved to a new spot with a fresh stay time.
-		if (miningZone.activeSelf == false) {
+		// A zone turns itself off after sinking. It is moved to a new spot with a fresh stay time,
+		// but not while the game is over.
+		if (miningZone.activeSelf == false && player.activeSelf) {
 			activeOnRandomSpot(miningZone);
 			miningZone.GetComponent<zoneShrink>().timer = zoneStayTime;
 		}
-		if (dumpingZone.activeSelf == false) {
+		if (dumpingZone.activeSelf == false && player.activeSelf) {
 			activeOnRandomSpot(dumpingZone);
 			dumpingZone.GetComponent<zoneShrink>().timer = zoneStayTime;
 		}

@@ -110,19 +110,38 @@ namespace UnityEngine
 		internal bool started;
 
 		/// <summary>Runs the routine to its first yield; the frame loop steps it once a frame after that.</summary>
-		public void StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			if (routine.MoveNext())
-				Engine.coroutines.Add(routine);
+			Coroutine coroutine = new Coroutine { routine = routine };
+			coroutine.Step();
+			if (!coroutine.done)
+				Engine.coroutines.Add(coroutine);
+			return coroutine;
 		}
 
+		/// <summary>A message that returns IEnumerator, such as Start, runs as a coroutine.</summary>
 		internal bool Call(string methodName, object value)
 		{
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null)
 				return false;
-			method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
+			if (method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine)
+				StartCoroutine(routine);
 			return true;
+		}
+	}
+
+	/// <summary>A running routine. One that yields another coroutine waits until that one is done.</summary>
+	public class Coroutine
+	{
+		internal IEnumerator routine;
+		internal bool done;
+
+		internal void Step()
+		{
+			if (routine.Current is Coroutine inner && !inner.done)
+				return;
+			done = !routine.MoveNext();
 		}
 	}
 
@@ -130,7 +149,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 
 		/// <summary>Drops every object of the scene, as loading a level does.</summary>
 		public static void Clear()
@@ -141,14 +160,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Start on each enabled behaviour of an active object that has not started, then Update,
-		/// then OnGUI, then one step of each coroutine. Objects switched on meanwhile wait a frame.
+		/// Awake, then Start, on each enabled behaviour of an active object that has not started, then
+		/// Update, then OnGUI, then one step of each coroutine. Objects switched on meanwhile wait a frame.
 		/// </summary>
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
 			MonoBehaviour[] live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
-			foreach (MonoBehaviour behaviour in live.Where(b => !b.started))
+			MonoBehaviour[] starting = live.Where(b => !b.started).ToArray();
+			foreach (MonoBehaviour behaviour in starting)
+				behaviour.Call("Awake", null);
+			foreach (MonoBehaviour behaviour in starting)
 			{
 				behaviour.started = true;
 				behaviour.Call("Start", null);
@@ -157,9 +179,12 @@ namespace UnityEngine
 			GUI.controls.Clear();
 			Run(live, "OnGUI");
 			GUI.click = null;
-			foreach (IEnumerator routine in coroutines.ToArray())
-				if (!routine.MoveNext())
-					coroutines.Remove(routine);
+			foreach (Coroutine coroutine in coroutines.ToArray())
+			{
+				coroutine.Step();
+				if (coroutine.done)
+					coroutines.Remove(coroutine);
+			}
 			Time.time += deltaTime;
 		}
 
