@@ -38,7 +38,7 @@ public class AnimateTo : MonoBehaviour
 	void Update ()
 	{
 		// Make sure our target object still exists
-		if ((bool)targetObject)
+		if (targetObject)
 		{
 			// Calculate the distance between our current position and target position
 			float distance = Vector3.Distance(transform.position,targetPosition);
@@ -60,7 +60,7 @@ public class AnimateTo : MonoBehaviour
 				AnimateTo target = targetObject.GetComponent<AnimateTo>();
 				// When the target also animates, this one waits until the target has finished
 				// before picking up its new pose.
-				if ( (bool)target )
+				if ( target )
 				{
 					// Check if the target object's movement isn't finished
 					if (!target.finished)

@@ -12,7 +12,7 @@ public class LookAt : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if((bool)objectToLookAt) // Make sure the GameObject exists.
+		if(objectToLookAt) // Make sure the GameObject exists.
 		{
 			// Turns every frame so the forward axis faces the target's position.
 			transform.LookAt(objectToLookAt.transform); 
