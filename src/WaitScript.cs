@@ -1,11 +1,8 @@
 using System.Collections;
 using UnityEngine;
 
-[System.Serializable]
 public class WaitScript : MonoBehaviour
 {
-    public WaitScript() { }
-
     public virtual IEnumerator Start()
     {
         yield return this.StartCoroutine(MyWaitFunction(5f));

@@ -1,13 +1,9 @@
-using System;
 using UnityEngine;
 
-[System.Serializable]
 public class splashscreen : MonoBehaviour
 {
     public string mainMenuScene;
     public double time;
-
-    public splashscreen() { }
 
     /// <summary>
     /// Unity calls this only when the click hits a Collider on this object.
