@@ -49,17 +49,17 @@ public class BotController : MonoBehaviour {
 	/// skipped.
 	/// </summary>
 	private GameObject[] findBotChildrenWithTag(string tag) {
-		List< GameObject > multiTaggs = new List< GameObject >();
+		List< GameObject > taggedChildren = new List< GameObject >();
 		foreach(Transform t in bot.GetComponentsInChildren<Transform>()) {
 			GameObject go = t.gameObject;
 			MultiTag multi = go.GetComponent<MultiTag>();
 			if(multi != null) {
 				if(multi.hasTag(tag)) {
-					multiTaggs.Add(go);
+					taggedChildren.Add(go);
 				}
 			}
 		}
-		return multiTaggs.ToArray ();
+		return taggedChildren.ToArray ();
 	}
 
 	/// <summary>

@@ -33,8 +33,8 @@ public class UISize : MonoBehaviour {
 	}
 	
 	Vector2 pixelSize(GameObject target){
-		Vector3 temp = renderCamera.WorldToScreenPoint (target.transform.position);
+		Vector3 screenPoint = renderCamera.WorldToScreenPoint (target.transform.position);
 		// Returns screen x with camera depth (z), not screen y.
-		return new Vector2 (temp.x, temp.z);
+		return new Vector2 (screenPoint.x, screenPoint.z);
 	}
 }
