@@ -22,10 +22,10 @@ public class UISize : MonoBehaviour {
 
 		// Each panel is pinned to a screen region with zero offset, using the render camera for
 		// placement.
-		backButton.transform.ScreenPlacement(ScreenPosition.UpperLeft,new Vector2(0,0), renderCamera);
-		buttonBackground.transform.ScreenPlacement(ScreenPosition.LowerRight,new Vector2(0,0), renderCamera);
-		HUD.transform.ScreenPlacement(ScreenPosition.UpperRight, new Vector2(0,0), renderCamera);
-		messageScreen.transform.ScreenPlacement(ScreenPosition.Middle, new Vector2(0,0), renderCamera);
+		backButton.transform.ScreenPlacement(ScreenPosition.UpperLeft,Vector2.zero, renderCamera);
+		buttonBackground.transform.ScreenPlacement(ScreenPosition.LowerRight,Vector2.zero, renderCamera);
+		HUD.transform.ScreenPlacement(ScreenPosition.UpperRight, Vector2.zero, renderCamera);
+		messageScreen.transform.ScreenPlacement(ScreenPosition.Middle, Vector2.zero, renderCamera);
 	}
 	
 	// Update is called once per frame
